@@ -1,0 +1,24 @@
+using System;
+
+/// <summary>
+/// Same entries and order as CarNameEbobo; keep both in sync.
+/// </summary>
+[Serializable]
+public enum CarType
+{
+    derby1,
+    derby2,
+    derby3,
+    derby4,
+    derby5,
+    derby6,
+    derby7,
+    monster1,
+    monster2,
+    monster3,
+    monster4,
+    monster5,
+    monster6,
+    truck1,
+    truck2,
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Pool of debris pieces thrown out at collision points.
+/// </summary>
+public class ElementsManagaer : MonoBehaviour
+{
+    public GameObject[] elementMass;
+    public Rigidbody[] elementsRB;
+    public float speed;
+    /// <summary>
+    /// Activates the first inactive piece; when all are active, an active one is moved and thrown
+    /// again.
+    /// </summary>
+    public void CreateElement(Vector3 positionCollision)
+    {
+        bool falseCollides = false;
+        for (int leav = 0; leav < elementMass.Length; leav++)
+        {
+            if (!falseCollides && !elementMass[leav].activeInHierarchy)
+            {
+                falseCollides = true;
+                elementMass[leav].transform.position = positionCollision + Random.insideUnitSphere * 1f + Vector3.up;
+                elementMass[leav].SetActive(true);
+                elementsRB[leav].AddForce(Vector3.up * speed + Random.insideUnitSphere * 200);
+            }
+        }
+        if (!falseCollides)
+        {
+            // The int overload of Random.Range excludes its maximum, so the last pool element is
+            // never picked here.
+            int rn = Random.Range(0, elementMass.Length - 1);
+            elementMass[rn].transform.position = positionCollision;
+            elementsRB[rn].AddForce(Vector3.up * speed + Random.insideUnitSphere * 200);
+        }
+    }
+}
