@@ -33,7 +33,7 @@ public class AchievementsManager : ScriptableObject
                 continue;
             }
 
-            // The remaining cases are not yet done and take no action.
+            A.SetToDO(d);
             switch (d.achiveEnum)
             {
                 case AchiveEnum.buyPoOneCar:

@@ -47,8 +47,8 @@ public class Airplane : MonoBehaviour
         if(_isRotate)
         {
             var step = Mathf.SmoothDampAngle(transform.eulerAngles.y, 90f, ref currentVel, speedRotate);
-            // Quaternion x and z are passed here as Euler angles, so only the yaw is actually set.
-            transform.eulerAngles = new Vector3(transform.rotation.x, step, transform.rotation.z);
+            // Only the yaw turns; the plane keeps its own pitch and roll.
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, step, transform.eulerAngles.z);
             if (Math.Abs(gameObject.transform.eulerAngles.y - 90f) < 1f)
             {
 

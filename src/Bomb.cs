@@ -37,8 +37,15 @@ public class Bomb : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// After a blast the countdown has ended, so a reset starts it again.
+    /// </summary>
     public void ResetTimer()
     {
+        if (_timer < 0)
+        {
+            StartCoroutine(CrTimerBomb());
+        }
         _timer = 20;
     }
 }

@@ -104,7 +104,7 @@ public class CarPackInfo
     public CarClass carClass;
 
     /// <summary>
-    /// Resets ownership, upgrades and kits. Only the first car of Class_A stays owned, and the
+    /// Resets ownership, upgrades and kits. Only the first car of derbu stays owned, and the
     /// first car of every class is flagged current. Requires at least one car in the list.
     /// </summary>
     public void Clear()
@@ -127,7 +127,7 @@ public class CarPackInfo
         for (int i = 0; i < 1; i++)
         {
 
-            if (carClass == CarClass.Class_A)
+            if (carClass == CarClass.derbu)
             {
                 carInfo[i].Bougth = true;
             }

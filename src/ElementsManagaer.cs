@@ -27,9 +27,9 @@ public class ElementsManagaer : MonoBehaviour
         }
         if (!falseCollides)
         {
-            // The int overload of Random.Range excludes its maximum, so the last pool element is
-            // never picked here.
-            int rn = Random.Range(0, elementMass.Length - 1);
+            // The int overload of Random.Range excludes its maximum, so any pool element can be
+            // picked here.
+            int rn = Random.Range(0, elementMass.Length);
             elementMass[rn].transform.position = positionCollision;
             elementsRB[rn].AddForce(Vector3.up * speed + Random.insideUnitSphere * 200);
         }

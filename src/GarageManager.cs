@@ -54,8 +54,7 @@ public class GarageManager : MonoBehaviour {
 
     public void UpdateGoldText()
     {
-        // Reloads save data first so the gold shown matches what is stored.
-        PlayerData.instance.LoadData();
+        // What is in memory is current: every save writes it, and so does quitting.
         GoldText.text = PlayerData.Gold.ToString();
     }
     public void ShowNextCar(bool right)

@@ -42,14 +42,14 @@ public class PlayerAttak : MonoBehaviour
 
             // Relative speed of the two cars.
             var distance = System.Math.Abs(Vector3.Distance(selfRB.velocity, hitRB.velocity));
-            // Near 0 when both face the same way and near 2 when they face each other, so under 1
+            // Near 2 when both face the same way and near 0 when they face each other, so over 1
             // means the hit lands on the rear.
             var backAngle = (transform.forward + other.transform.forward).magnitude;
             // Values near 2 or 0 mean this car points along the target's right axis or against it,
             // read as a left or right side hit.
             var vertikAngle = (transform.forward + other.transform.right).magnitude;
             DitalsHolder.Storona storona;
-            if (backAngle < 1)
+            if (backAngle > 1)
             {
                 if (vertikAngle > 1.7f || vertikAngle < 0.3f)
                 {

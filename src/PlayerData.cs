@@ -197,10 +197,16 @@ public class PlayerData : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Sets the saved state that the assets don't hold to a new game's.
+    /// </summary>
     private void Initialize()
     {
-      
-
+        storySave = new StorySave();
+        missionLevel = 0;
+        missionPack = 0;
+        randMissionHigeLevel = 0;
+        missionType = MissionType.random;
     }
 
     /// <summary>

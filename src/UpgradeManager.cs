@@ -227,9 +227,12 @@ public class UpgradeManager : MonoBehaviour
         UpSeeBodyKits();
     }
 
+    /// <summary>
+    /// Shows the current truck's kits on its menu model.
+    /// </summary>
     public void UpSeeBodyKits() 
     {
-        Debug.Log("показать Body kits");
+        garageManager.CurrentCarsInScene().cars[garageManager.curretCarInt].ditalsHolder.SetUPElements(garageManager.currentCarInfo.bodyKits);
     }
     
     /// <summary>

@@ -79,13 +79,14 @@ public class WinLoseGUI : PauseGUI
                 break;
             case MissionType.carrer:
             {
-                // The career level is advanced and saved as the highest reached before the bounds
-                // check, so it is stored even when it passes the pack's last level.
+                // The career level is advanced, the highest reached is kept, and both are saved
+                // before the scene reloads them.
                 PlayerData.missionLevel++;
-                PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel = PlayerData.missionLevel;
-                // Past the pack's highest level there is no scene to replay, so the player goes
-                // back to the menu.
-                if (PlayerData.missionLevel <= PlayerData.levelPackInformation.CurrentLevelPackInfo.highestLevel)
+                PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel = System.Math.Max(PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel, PlayerData.missionLevel);
+                PlayerData.instance.SaveData();
+                // Missions count from 0, so past the pack's last competition there is no level to
+                // play, and the player goes back to the menu.
+                if (PlayerData.missionLevel < PlayerData.levelPackInformation.CurrentLevelPackInfo.highestLevel)
                 {
                     Restart();
                 }

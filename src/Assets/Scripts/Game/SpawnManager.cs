@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityStandardAssets.Vehicles.Car;
 
 namespace Assets.Scripts.Game
 {
@@ -66,7 +65,7 @@ namespace Assets.Scripts.Game
             {
                 var enemEbobo = enemyPrefab[UnityEngine.Random.RandomRange(0, enemyPrefab.Length)];
                 var enemyGO = Instantiate(enemEbobo, spawnPoints[i + 1].position, spawnPoints[i + 1].rotation);
-                CarInList enemyInList = new CarInList(enemyGO, enemyGO.GetComponent<CarHP>(), 1, false, PlayerData.carInformation.curCarClass, PlayerData.carInformation.currentCar.type);
+                CarInList enemyInList = new CarInList(enemyGO, enemyGO.GetComponent<CarHP>(), 1, true, PlayerData.carInformation.curCarClass, PlayerData.carInformation.currentCar.type);
                 GameManager.instance.carList.Add(enemyInList);
             }
         }

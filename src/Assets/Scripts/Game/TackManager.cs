@@ -90,6 +90,8 @@ namespace Assets.Scripts.Game
                         // Each random match played moves the next one to a harder randomlevels
                         // entry.
                         PlayerData.randMissionHigeLevel ++;
+                        // Saved, since the loaded scene reloads the save.
+                        PlayerData.instance.SaveData();
                         GameManager.instance.LoardingImage.SetActive(true);
                         Debug.Log(PlayerData.missionPack);
                         // Reset first because the pause dialog sets timeScale to 0, and a paused

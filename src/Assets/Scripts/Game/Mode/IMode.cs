@@ -12,6 +12,9 @@ namespace Assets.Scripts.Game.Mode
         void UpdatePlayerList(List<CarHP> carList);
     }
 
+    /// <summary>
+    /// Modes handled by ManagerMode; adding one needs a case in both of its switches.
+    /// </summary>
     public enum ModeType
     {
         Bomb,

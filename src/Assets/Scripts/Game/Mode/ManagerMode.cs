@@ -19,6 +19,8 @@ namespace Assets.Scripts.Game.Mode
         [ContextMenu("Init")]
         public void Init(ModeType typeMode = ModeType.Bomb)
         {
+            // Set first: a mode's loop runs while CurrentMode is its own.
+            CurrentMode = typeMode;
             switch (typeMode)
             {
                 case ModeType.Bomb:
@@ -31,7 +33,6 @@ namespace Assets.Scripts.Game.Mode
                     throw new ArgumentOutOfRangeException(nameof(typeMode), typeMode, null);
             }
 
-            CurrentMode = typeMode;
             // Each Init call adds the handler again, so repeated calls run it more than once per
             // death.
             PlayerDeathAction += RemoveDeathPlayer;
