@@ -208,6 +208,7 @@ public class GarageManager : MonoBehaviour {
             PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bougth = true;
             PlayerData.Gold -= currentCarInfo.Priсe;
             PlayerData.instance.SaveData();
+            UpdateGoldText();
             MenuManager.instance.audioManagerMenu.buyCarSound.Play();
 
             RefrechBuyButton();
