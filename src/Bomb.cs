@@ -42,10 +42,11 @@ public class Bomb : MonoBehaviour
     /// </summary>
     public void ResetTimer()
     {
-        if (_timer < 0)
+        bool ended = _timer < 0;
+        _timer = 20;
+        if (ended)
         {
             StartCoroutine(CrTimerBomb());
         }
-        _timer = 20;
     }
 }

@@ -22,9 +22,9 @@ public class kostilBody : MonoBehaviour
     {
         while (true)
         {
-            curentVelosVector3 = SelfRigidbody.velocity;
             yield return new WaitForFixedUpdate();
-            // Compares the velocity read before the step with the one stored at the end of the
+            curentVelosVector3 = SelfRigidbody.velocity;
+            // Compares the velocity read after the step with the one stored at the end of the
             // last pass.
             var distansDelta = Vector3.Distance(oldVelosVector3, curentVelosVector3);
 
