@@ -25,6 +25,19 @@ namespace Example
         {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string rest = string.Join(" ", words.Skip(1));
+            try
+            {
+                return Run(words, rest);
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine($"can't do that: {line}");
+                return true;
+            }
+        }
+
+        static bool Run(string[] words, string rest)
+        {
             switch (words.FirstOrDefault())
             {
                 case null:

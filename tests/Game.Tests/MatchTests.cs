@@ -27,7 +27,7 @@ public class MatchTests : Play
         Assert.Equal("Bot9: 1000/1000", Line("Bot9"));
         for (int i = 1; i <= 9; i++)
             Assert.Equal($"Bot{i}Name: {cars[i].name}", Line($"Bot{i}Name"));
-        Assert.Contains("kit Left1 Right1", Screen().Split('\n')[^11]);
+        Assert.Contains("kit Left1 Right1", Screen().Split('\n').First(l => l.StartsWith("car 0 ")));
         Assert.Equal(ModeType.Bomb, GameManager.instance.ManagerMode.CurrentMode);
         Assert.Single(Cars, car => Object.FindObjectOfType<Bomb>().transform.parent == car.transform);
         Win();
