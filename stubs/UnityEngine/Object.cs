@@ -44,8 +44,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>A UI object (one given a UnityEngine.UI type) gets a RectTransform.</summary>
         public GameObject(string name, params Type[] components)
             : this(name, components.Any(t => t == typeof(RectTransform) || t.Namespace == "UnityEngine.UI"))
@@ -117,21 +115,7 @@ namespace UnityEngine
     {
         [SerializeField] bool _enabled = true;
 
-        public bool enabled
-        {
-            get => _enabled;
-            set
-            {
-                if (_enabled == value)
-                    return;
-                _enabled = value;
-                if (this is MonoBehaviour behaviour && owner.live && owner.activeInHierarchy)
-                {
-                    if (value) Host.Wake(behaviour); else Host.Sleep(behaviour);
-                }
-            }
-        }
-
+        public bool enabled { get => _enabled; set => _enabled = value; }
         public bool isActiveAndEnabled => _enabled && owner.activeInHierarchy;
     }
 

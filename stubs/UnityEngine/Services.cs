@@ -22,7 +22,7 @@ namespace UnityEngine
                 return (T)loaded;
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
             if (!File.Exists(file))
-                return (T)Load(path);
+                return null;
             ScriptableObject asset = ScriptableObject.CreateInstance(typeof(T));
             asset.name = Path.GetFileName(path);
             using (JsonDocument json = JsonDocument.Parse(File.ReadAllText(file)))
