@@ -16,6 +16,7 @@ namespace Example
     public static class Scenes
     {
         static readonly string[] stats = { "Damage", "Engine", "HP", "Protection", "Steering" };
+        static readonly string[] steering = { "Wheel", "Tilt", "Buttons" };
 
         public static void Register()
         {
@@ -60,7 +61,7 @@ namespace Example
             for (int i = 1; i <= 3; i++)
             {
                 int type = i;
-                Press(main.transform, new[] { "Wheel", "Tilt", "Buttons" }[i - 1], () => PlayerData.instance.SetSteeringType(type));
+                Press(main.transform, steering[i - 1], () => PlayerData.instance.SetSteeringType(type));
             }
 
             choise.chapters = new GameObject[2];
@@ -196,7 +197,7 @@ namespace Example
             for (int i = 1; i <= 3; i++)
             {
                 int type = i;
-                Press(game.pauseMenu.transform, new[] { "Wheel", "Tilt", "Buttons" }[i - 1], () => spawn.SetStereringType(type));
+                Press(game.pauseMenu.transform, steering[i - 1], () => spawn.SetStereringType(type));
             }
             Press(game.pauseMenu.transform, "KillAllBots", game.KillAllbots);
             game.winMenu = EndScreen(canvas, "WinScreen", game, true);
