@@ -80,7 +80,7 @@ namespace Example
 
         static CarHP[] Cars() => Object.FindObjectsOfType<CarHP>();
 
-        /// <summary>The active UI, then what the cameras see: the trucks with the kit they carry.</summary>
+        /// <summary>The active UI, then what the cameras see: the trucks with the kit they carry, and the menu camera's heading.</summary>
         static void Show()
         {
             foreach (GameObject g in Shown().Where(g => g.transform is RectTransform))
@@ -95,6 +95,8 @@ namespace Example
                 Console.WriteLine($"car {i} {cars[i].carNameEbobo} \"{cars[i].nameText.text}\"{(cars[i].alive ? "" : " out")}{(bomb && bomb.transform.parent == cars[i].transform ? " bomb" : "")}{Fitted(cars[i].GetComponent<DitalsHolder>())}");
             foreach (CarInMenu model in Object.FindObjectsOfType<CarInMenu>())
                 Console.WriteLine($"model {model.name}{Fitted(model.ditalsHolder)}");
+            foreach (CameraRotation camera in Object.FindObjectsOfType<CameraRotation>())
+                Console.WriteLine($"camera heading {camera.transform.eulerAngles.y:0}");
         }
 
         static string Fitted(DitalsHolder kit)

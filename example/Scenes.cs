@@ -166,9 +166,10 @@ namespace Example
 
             achievementsManager.AhiveInMenu = Enum.GetValues<AchiveEnum>().Select((a, i) =>
             {
-                Text text = Label(achievements.transform, "Achievement" + i);
-                var row = text.gameObject.AddComponent<AhiveInMenu>();
-                row.text = text;
+                Button button = Press(achievements.transform, "Achievement" + i);
+                var row = button.gameObject.AddComponent<AhiveInMenu>();
+                row.text = button.gameObject.AddComponent<Text>();
+                button.onClick.AddListener(row.TakeReward);
                 return row;
             }).ToArray();
             Press(achievements.transform, "Refresh", achievementsManager.RefreshAchivments);
@@ -200,8 +201,8 @@ namespace Example
                 Press(game.pauseMenu.transform, steering[i - 1], () => spawn.SetStereringType(type));
             }
             Press(game.pauseMenu.transform, "KillAllBots", game.KillAllbots);
-            game.winMenu = EndScreen(canvas, "WinScreen", game, true);
-            game.loseMenu = EndScreen(canvas, "LoseScreen", game, false);
+            game.winMenu = EndScreen(canvas, "WinScreen", true);
+            game.loseMenu = EndScreen(canvas, "LoseScreen", false);
             game.LoardingImage = Picture(canvas, "Loading").gameObject;
             game.LoardingImage.SetActive(false);
 
@@ -310,7 +311,7 @@ namespace Example
             Host.AddResource("Prefabs/Helper", Host.Prefab(helper));
         }
 
-        static WinLoseGUI EndScreen(Transform canvas, string name, GameManager game, bool win)
+        static WinLoseGUI EndScreen(Transform canvas, string name, bool win)
         {
             GameObject screen = Ui(name, canvas, false);
             var gui = screen.AddComponent<WinLoseGUI>();
@@ -319,7 +320,6 @@ namespace Example
             Set(gui, "_rateusButton", Press(screen.transform, "RateUs"));
             if (win)
                 Set(gui, "_nextButton", Press(screen.transform, "Next"));
-            Press(screen.transform, "NextMatch", game.NextMission);
             gui.rewardPanel = Ui("RewardPanel", screen.transform);
             Set(gui, "_rewardText", Label(gui.rewardPanel.transform, "Reward"));
             return gui;

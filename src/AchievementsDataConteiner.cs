@@ -10,6 +10,16 @@ public class AchievementsDataConteiner : ScriptableObject
 {
     public List<AchievementsData> achievementsData;
 
+    /// <summary>
+    /// Raises the count of an entry counted in the match and saves at once, since a lost match
+    /// saves nothing else and the next scene reloads the save. The list is in AchiveEnum order.
+    /// </summary>
+    public void Count(AchiveEnum achive)
+    {
+        achievementsData[(int)achive].count++;
+        PlayerData.instance.SaveData();
+    }
+
     void Start()
     {
         

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public class AchievementsManager : ScriptableObject
@@ -12,10 +13,12 @@ public class AchievementsManager : ScriptableObject
     }
     /// <summary>
     /// Assumes the AhiveInMenu array has at least as many entries as the saved achievements,
-    /// matched by index.
+    /// matched by index. The entries the save already shows are counted from the trucks; the
+    /// others are counted in the match. An entry whose count reaches toDo is earned.
     /// </summary>
     public void RefreshAchivments()
     {
+        CarInfo[] cars = PlayerData.carInformation.carInfoPack.SelectMany(p => p.carInfo).ToArray();
         for (int i = 0; i < PlayerData.achievementsDataConteiner.achievementsData.Count; i++ )
         {
           AchievementsData  d = PlayerData.achievementsDataConteiner.achievementsData[i];
@@ -33,23 +36,26 @@ public class AchievementsManager : ScriptableObject
                 continue;
             }
 
-            A.SetToDO(d);
             switch (d.achiveEnum)
             {
                 case AchiveEnum.buyPoOneCar:
                     {
+                        d.count = PlayerData.carInformation.carInfoPack.Count(p => p.carInfo.Any(c => c.Bougth));
                         break;
                     }
                 case AchiveEnum.buyBodyKits:
                     {
+                        d.count = cars.Sum(c => c.bodyKits.front + c.bodyKits.porogi + c.bodyKits.button);
                         break;
                     }
                 case AchiveEnum.allTrechCar:
                     {
+                        d.count = PlayerData.carInformation.GetCarPack(CarClass.tracks).carInfo.Count(c => c.Bougth);
                         break;
                     }
                 case AchiveEnum.oneUpto20:
                     {
+                        d.count = cars.Count(c => Upgrades(c).Any(u => u >= 20));
                         break;
 
                     }
@@ -67,6 +73,7 @@ public class AchievementsManager : ScriptableObject
                     }
                 case AchiveEnum.allUp10:
                     {
+                        d.count = cars.Max(c => Upgrades(c).Count(u => u >= 10));
                         break;
                     }
                 case AchiveEnum.kill99enemy:
@@ -79,7 +86,21 @@ public class AchievementsManager : ScriptableObject
                     }
 
             }
+            if (d.count >= d.toDo)
+            {
+                d.itsGot = true;
+                A.SetGot(d);
+            }
+            else
+            {
+                A.SetToDO(d);
+            }
         }
         
+    }
+
+    static int[] Upgrades(CarInfo car)
+    {
+        return new[] { car.DMGUpgrade, car.EngineUpgrade, car.HPUpgrade, car.ProtectUpgrade, car.SteerUpgrade };
     }
 }

@@ -16,10 +16,10 @@ public class CarHP : MonoBehaviour
     public Text nameText;
 
     CarInList carInList;
-    int protection;
+    float protection;
     Bomb bomb;
 
-    public void StartCar(int hp, int damage, int engine, int steering, int protection, CarInList carInList, BodyKits bodyKits)
+    public void StartCar(int hp, int damage, int engine, int steering, float protection, CarInList carInList, BodyKits bodyKits)
     {
         this.carInList = carInList;
         isBot = carInList.isBot;
@@ -49,14 +49,7 @@ public class CarHP : MonoBehaviour
         if (!alive)
             return;
         curretHP -= (int)Mathf.Clamp(damage * (1 - protection / 100f), 0, damage);
-        if (isBot)
-        {
-            GameManager.instance.ChengeSliderValiue(idSlider, curretHP);
-        }
-        else
-        {
-            GameManager.instance.SetPlayerHPBar(maxHP, curretHP);
-        }
+        ShowHP();
         GetComponent<DitalsHolder>().DesroySameElement(storona);
         if (curretHP <= 0)
         {
@@ -65,13 +58,20 @@ public class CarHP : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs once; a wreck still carrying the bomb hands it to a random live car.
+    /// Runs once; the wreck's bar goes to 0, and a wreck still carrying the bomb hands it to a
+    /// random live car.
     /// </summary>
     public void KillCar()
     {
         if (!alive)
             return;
         alive = false;
+        curretHP = 0;
+        ShowHP();
+        if (isBot)
+        {
+            PlayerData.achievementsDataConteiner.Count(AchiveEnum.kill99enemy);
+        }
         GameManager.instance.RemoveFromList(isBot, carInList);
         GameManager.instance.ManagerMode.PlayerDeathAction?.Invoke(this);
         if (HasBomb())
@@ -96,12 +96,31 @@ public class CarHP : MonoBehaviour
         {
             DropBomb();
             GameManager.instance.ManagerMode.BombMode.GetBombAction?.Invoke(other);
+            if (!isBot)
+            {
+                PlayerData.achievementsDataConteiner.Count(AchiveEnum.giveBomb);
+            }
         }
     }
 
     public void SetName(string name)
     {
         nameText.text = name;
+    }
+
+    /// <summary>
+    /// A bot's bar hides at 0.
+    /// </summary>
+    void ShowHP()
+    {
+        if (isBot)
+        {
+            GameManager.instance.ChengeSliderValiue(idSlider, curretHP);
+        }
+        else
+        {
+            GameManager.instance.SetPlayerHPBar(maxHP, curretHP);
+        }
     }
 
     bool HasBomb()

@@ -41,6 +41,14 @@ public class DitalsHolder : MonoBehaviour
         elements[1] = bodyKits.porogi;
         elements[2] = bodyKits.porogi;
         elements[3] = bodyKits.button;
+        // Each side shows only its owned tier, so every piece goes off first.
+        foreach (GameObject[] side in new[] { frontBumper, rearBumper, RBumper, LBumper })
+        {
+            foreach (GameObject piece in side)
+            {
+                piece.SetActive(false);
+            }
+        }
         // Kit levels start at 1, so level 1 activates index 0; a level above the array length
         // throws.
         if(elements[0] > 0)

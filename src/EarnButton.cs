@@ -23,14 +23,15 @@ public class EarnButton : MonoBehaviour {
     void OnEnable()
     {
         if (earnButton == null) { earnButton = gameObject.GetComponent<Button>(); }
-        // Clearing first stops the handler being added twice when the object is enabled again.
-        earnButton.onClick.RemoveAllListeners();
+        // Removing first stops the handler being added twice when the object is enabled again;
+        // the button's other listeners stay.
+        earnButton.onClick.RemoveListener(EarnButtonHandler);
         earnButton.onClick.AddListener(EarnButtonHandler);
     }
 
     public void OnDisable()
     {
-        earnButton.onClick.RemoveAllListeners();
+        earnButton.onClick.RemoveListener(EarnButtonHandler);
     }
 
     public void EarnButtonHandler()

@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour
     }
     /// <summary>
     /// The player counts as one entry, so one car left in the list after removing a bot means only
-    /// the player remains.
+    /// the player remains; the player wins only while still alive.
     /// </summary>
     public void RemoveFromList(bool isBot, CarInList carinList)
     {
@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
         if (isBot)
         {
             carList.Remove(carinList);
-            if(carList.Count == 1)
+            if(carList.Count == 1 && carList[0].carHP.alive)
             {
                 StartCoroutine(Win());
                 Debug.Log("win");
@@ -154,9 +154,20 @@ public class GameManager : MonoBehaviour
 
 
 
+    /// <summary>
+    /// Counts the win for the class of the player's truck.
+    /// </summary>
     void WinSwich()
     {
-
+        switch (carList[0].carClass)
+        {
+            case CarClass.tracks:
+                PlayerData.achievementsDataConteiner.Count(AchiveEnum.winsTrech);
+                break;
+            case CarClass.monsterTrack:
+                PlayerData.achievementsDataConteiner.Count(AchiveEnum.winsMonster);
+                break;
+        }
     }
     public void NextMission()
     {

@@ -52,6 +52,25 @@ public class GarageManager : MonoBehaviour {
     public GameObject bodyKitCanvas;
     bool OnBodyKits;
 
+    // Gold can change while the garage is open, such as by Earn, so the buy button follows it.
+    void OnEnable()
+    {
+        PlayerData.OnGoldChanged += OnGoldChanged;
+    }
+
+    void OnDisable()
+    {
+        PlayerData.OnGoldChanged -= OnGoldChanged;
+    }
+
+    void OnGoldChanged()
+    {
+        if (!OnBodyKits)
+        {
+            RefrechBuyButton();
+        }
+    }
+
     public void UpdateGoldText()
     {
         // What is in memory is current: every save writes it, and so does quitting.

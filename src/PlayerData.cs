@@ -130,7 +130,7 @@ public class PlayerData : MonoBehaviour
         PlayerPrefs.DeleteAll();
         carInformation.Clear();
         levelPackInformation.Clear();
-        Initialize();
+        LoadDefault();
     }
 
     /// <summary>

@@ -39,11 +39,13 @@ public class StoryManager : MonoBehaviour {
                 }
             case SName.port:
                 {
-                    // Shown once per save: the port flag is set right after the dialog is created.
+                    // Shown once per save: the port flag is set and saved right after the dialog is
+                    // created.
                     if (!PlayerData.storySave.port)
                     {
                         CreateStory("Welcome to the Rust Coast, where the fresh sea winds meet total chaos and carnage! By the way, one the cars has a genuine bomb, so try to pass it to someone else or your ride will be a short one. Good luck!", true);
                         PlayerData.storySave.port = true;
+                        PlayerData.instance.SaveData();
                     }
                     break;
                 }
@@ -54,6 +56,7 @@ public class StoryManager : MonoBehaviour {
                     {
                         CreateStory("Prepare to take off! Welcome aboard USS “Battlefield”, where you will fight not only you opponents, but also try not to get in the way of jets taking off. Not to mention that a man overboard will be considered a loser and sink to death.",true);
                         PlayerData.storySave.deck = true;
+                        PlayerData.instance.SaveData();
                     }
                     break;
                 }

@@ -21,6 +21,7 @@ public class WaterCollider : MonoBehaviour {
             }
             else
             {
+                PlayerData.achievementsDataConteiner.Count(AchiveEnum.deadDrowning);
                 HPScr.KillCar();
                 GameManager.instance.loseMenu.Display();
             }

@@ -76,6 +76,7 @@ public class WinLoseGUI : PauseGUI
         switch (PlayerData.instance.missionType)
         {
             case MissionType.random:
+                GameManager.instance.NextMission();
                 break;
             case MissionType.carrer:
             {

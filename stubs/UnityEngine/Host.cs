@@ -49,14 +49,19 @@ namespace UnityEngine
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += Step;
-            Resume(true);
-            MonoBehaviour[] current = behaviours.ToArray();
-            foreach (MonoBehaviour b in current.Where(b => !b.started && b && b.isActiveAndEnabled))
+            if (Time.timeScale > 0)
+                Resume(true);
+            // What a Start creates starts in the same frame, before any Update.
+            List<MonoBehaviour> fresh;
+            while ((fresh = behaviours.Where(b => !b.started && b && b.isActiveAndEnabled).ToList()).Count > 0)
             {
-                b.started = true;
-                Call(b, "Start");
+                foreach (MonoBehaviour b in fresh)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
             }
-            foreach (MonoBehaviour b in current.Where(b => b.started && b && b.isActiveAndEnabled))
+            foreach (MonoBehaviour b in behaviours.ToArray().Where(b => b.started && b && b.isActiveAndEnabled))
                 Call(b, "Update");
             Resume(false);
             foreach (var d in doomed.Where(d => d.at <= Time.time).ToList())

@@ -77,13 +77,13 @@ public class MatchTests : Play
     public void HitDamageIsCappedAtAThirdAndLoweredByProtection()
     {
         CloseDialogs();
-        PlayerData.carInformation.currentCar.ProtectUpgrade = 1;
+        PlayerData.carInformation.currentCar.ProtectUpgrade = 4;
         PlayerData.instance.SaveData();
         Career();
         Do("ram 0 1 100 front");
         Assert.Equal(1000 - 316, Cars[1].curretHP);
         Do("ram 1 0 20 front");
-        Assert.Equal(1000 - 130, Cars[0].curretHP);
+        Assert.Equal(1000 - 186, Cars[0].curretHP);
     }
 
     [Fact]
@@ -257,7 +257,7 @@ public class MatchTests : Play
         string arena = Scene;
         Win();
         Assert.Contains("rate us prompt", Do("click RateUs"));
-        Do("click NextMatch", "wait 0.1");
+        Do("click Next", "wait 0.1");
         Assert.Equal(arena, Scene);
         Assert.Equal(1, PlayerData.randMissionHigeLevel);
         Assert.Same(GameManager.instance.tackManager.randomlevels[1], GameManager.instance.tackManager.CurrentLevel);

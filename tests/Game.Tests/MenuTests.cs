@@ -163,7 +163,7 @@ public class MenuTests : Play
         entries[8].count = 12;
         string screen = Do("click Achievements", "screen");
         Assert.Equal(10, screen.Split('\n').Count(l => l.StartsWith("Achievement")));
-        Assert.Contains("Achievement0: Buy a truck of each class: 0/3", screen);
+        Assert.Contains("Achievement0: Buy a truck of each class: 1/3", screen);
         Assert.Contains("Achievement1: Buy a body kit: reward ready, 500", screen);
         Assert.Contains("Achievement2: Own every Derby Truck: reward taken", screen);
         Assert.Contains("Achievement8: Wreck 99 enemies: 12/99", screen);

@@ -133,7 +133,7 @@ namespace Assets.Scripts.Game
             int playerDMG = 10 * (currentPlayerCarInfo.dmgOriginal + currentPlayerCarInfo.DMGUpgrade * 30) + (int)((currentPlayerCarInfo.dmgOriginal + currentPlayerCarInfo.DMGUpgrade * 30) * (player_BodyKits.front * 0.03f));
             int playerEnginPower = currentPlayerCarInfo.engineOriginal + currentPlayerCarInfo.EngineUpgrade * 30;
             int playerTongle = currentPlayerCarInfo.steerOriginal + currentPlayerCarInfo.SteerUpgrade * 30;
-            int playerProteaction = currentPlayerCarInfo.protectOriginal + currentPlayerCarInfo.ProtectUpgrade * 30;
+            float playerProteaction = currentPlayerCarInfo.protectOriginal + currentPlayerCarInfo.ProtectUpgrade * 0.5f;
             Debug.Log("Player stat = " + playerHP + "||" + playerDMG + "||" + playerEnginPower + "||" + playerTongle);
             carinlist.carHP.StartCar(playerHP, playerDMG, playerEnginPower, playerTongle, playerProteaction, carinlist, PlayerData.carInformation.GetCarOfType(carinlist.carType, carinlist.carClass).bodyKits);
         }
@@ -152,7 +152,7 @@ namespace Assets.Scripts.Game
             int enemiDMG = 10 * (currentPlayerCarInfo.dmgOriginal +  currentLevel.upgradesLevel * 30) + (int)((currentPlayerCarInfo.dmgOriginal + currentLevel.upgradesLevel * 30) * (enemi_BodyKits.front * 0.03f));
             int enemiEnginPower = currentPlayerCarInfo.engineOriginal + currentLevel.upgradesLevel * 30;
             int enemiTongle = currentPlayerCarInfo.steerOriginal + currentLevel.upgradesLevel * 30;
-            int enemiProteaction = currentPlayerCarInfo.protectOriginal + currentLevel.upgradesLevel * 30;
+            float enemiProteaction = currentPlayerCarInfo.protectOriginal + currentLevel.upgradesLevel * 0.5f;
             Debug.Log("Player stat = " + enemiHP + "||" + enemiDMG + "||" + enemiEnginPower + "||" + enemiTongle);
             carinlist.carHP.StartCar(enemiHP, enemiDMG, enemiEnginPower, enemiTongle, enemiProteaction, carinlist, enemi_BodyKits);
 

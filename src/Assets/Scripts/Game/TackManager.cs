@@ -38,9 +38,8 @@ namespace Assets.Scripts.Game
                 case MissionType.random:
                     {
                         // Random mode indexes by the random-run counter, which NextLevel raises
-                        // after every random match, so randomlevels must have an entry for each
-                        // reachable value.
-                        CurrentLevel = randomlevels[PlayerData.randMissionHigeLevel];
+                        // after every random match; past the last entry, the last one is played.
+                        CurrentLevel = randomlevels[System.Math.Min(PlayerData.randMissionHigeLevel, randomlevels.Length - 1)];
                         break;
                     }
                 case MissionType.carrer:
@@ -58,13 +57,13 @@ namespace Assets.Scripts.Game
 
         /// <summary>
         /// Adds the level reward and unlocks the next competition, but only when the player just
-        /// won the highest one unlocked. Replaying an older competition pays out but unlocks
-        /// nothing.
+        /// won the highest one unlocked in a career match. Replaying an older competition or a
+        /// random match pays out but unlocks nothing.
         /// </summary>
         public int GetReward()
         {
             PlayerData.Gold += CurrentLevel.reward;
-            if(PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel == PlayerData.missionLevel)
+            if(PlayerData.instance.missionType == MissionType.carrer && PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel == PlayerData.missionLevel)
             PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel++;
             PlayerData.instance.SaveData();
             return CurrentLevel.reward;
