@@ -38,7 +38,9 @@ public class GarageTests : Play
         Do("click ClassRight");
         Assert.Equal("[Buy] (off)", Line("Buy"));
         Assert.Equal("Buy is off", Do("click Buy").Trim());
-        Do("click Earn", "click Earn", "click ClassLeft", "click ClassRight", "click Buy");
+        Do("click Earn", "click Earn");
+        Assert.Equal("[Buy]", Line("Buy"));
+        Do("click Buy");
         Assert.Contains("Story: Big toys for big boys!", Screen());
         Assert.Equal(200, PlayerData.Gold);
         PlayerData.Gold = 20000;
@@ -83,13 +85,13 @@ public class GarageTests : Play
         Assert.Equal("BodyKitsText: Garage", Line("BodyKitsText"));
         Assert.Null(Line("Buy"));
         Assert.Equal(new[] { "KitPrice0: 7500", "KitPrice1: 15500", "KitPrice2: 23500" }, new[] { Line("KitPrice0"), Line("KitPrice1"), Line("KitPrice2") });
-        Do("click Kit1");
+        Do("click Kit0", "click Kit1");
         Assert.Equal(new[] { "KitPrice0: Bought", "KitPrice1: Bought", "KitPrice2: 23500" }, new[] { Line("KitPrice0"), Line("KitPrice1"), Line("KitPrice2") });
-        Assert.Equal(100000 - 15500, PlayerData.Gold);
+        Assert.Equal(100000 - 7500 - 15500, PlayerData.Gold);
         Assert.Equal("DamageValue: 106", Line("DamageValue"));
         Assert.Contains("model derby1 kit Front2", Screen());
         Do("click Kit0");
-        Assert.Equal(100000 - 15500, PlayerData.Gold);
+        Assert.Equal(100000 - 7500 - 15500, PlayerData.Gold);
         Do("click Rear", "click Kit0");
         Assert.Equal("KitPrice0: Bought", Line("KitPrice0"));
         Assert.Equal("HPValue: 1150", Line("HPValue"));

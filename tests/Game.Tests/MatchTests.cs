@@ -30,8 +30,8 @@ public class MatchTests : Play
         Assert.Contains("kit Left1 Right1", Screen().Split('\n').First(l => l.StartsWith("car 0 ")));
         Assert.Equal(ModeType.Bomb, GameManager.instance.ManagerMode.CurrentMode);
         Assert.Single(Cars, car => Object.FindObjectOfType<Bomb>().transform.parent == car.transform);
-        Win();
-        Do("click Restart", "wait 0.1");
+        Cars[0].TakeDamage(5000, DitalsHolder.Storona.Front);
+        Do("wait 2", "click Restart", "wait 0.1");
         Assert.DoesNotContain("Story:", Screen());
     }
 
@@ -78,12 +78,13 @@ public class MatchTests : Play
     {
         CloseDialogs();
         PlayerData.carInformation.currentCar.ProtectUpgrade = 4;
+        PlayerData.levelPackInformation.levelPackInfo[0].currentHighestLevel = 4;
         PlayerData.instance.SaveData();
-        Career();
+        Career(5);
         Do("ram 0 1 100 front");
-        Assert.Equal(1000 - 316, Cars[1].curretHP);
+        Assert.Equal(1530 - 314, Cars[1].curretHP);
         Do("ram 1 0 20 front");
-        Assert.Equal(1000 - 186, Cars[0].curretHP);
+        Assert.Equal(1000 - 241, Cars[0].curretHP);
     }
 
     [Fact]
@@ -123,10 +124,17 @@ public class MatchTests : Play
         Assert.NotNull(Line("Next"));
 
         Do("click Restart", "wait 0.1");
+        int carrier = Array.FindIndex(Cars, car => Object.FindObjectOfType<Bomb>().transform.parent == car.transform);
+        if (carrier != 9)
+            Do($"ram {carrier} 9 20 front");
         Cars[0].TakeDamage(5000, DitalsHolder.Storona.Front);
         Do("wait 2");
         Assert.True(GameManager.instance.loseMenu.gameObject.activeSelf);
         Assert.Null(Line("Next"));
+        for (int i = 1; i <= 9; i++)
+            Cars[i].TakeDamage(5000, DitalsHolder.Storona.Front);
+        Do("wait 2");
+        Assert.False(GameManager.instance.winMenu.gameObject.activeSelf);
     }
 
     [Fact]
@@ -144,6 +152,7 @@ public class MatchTests : Play
             Assert.True(carrier.alive);
             Do("wait 2");
             Assert.False(carrier.alive);
+            Assert.Null(Line($"Bot{carrier.idSlider + 1}"));
             Assert.True(Carrier().alive);
         }
     }
@@ -183,6 +192,7 @@ public class MatchTests : Play
         Do("drown 0");
         Assert.True(GameManager.instance.loseMenu.gameObject.activeSelf);
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(1, PlayerData.achievementsDataConteiner.achievementsData[(int)AchiveEnum.deadDrowning].count);
     }
 
     [Fact]
@@ -253,14 +263,17 @@ public class MatchTests : Play
     public void AfterTheMatchRateUsRestartMenuAndTheNextRandomMatch()
     {
         CloseDialogs();
+        PlayerData.randMissionHigeLevel = 19;
         Do("click Random", "wait 0.1", "click Close", "wait 0.1");
         string arena = Scene;
         Win();
+        Assert.Equal(0, PlayerData.levelPackInformation.CurrentLevelPackInfo.currentHighestLevel);
         Assert.Contains("rate us prompt", Do("click RateUs"));
         Do("click Next", "wait 0.1");
         Assert.Equal(arena, Scene);
-        Assert.Equal(1, PlayerData.randMissionHigeLevel);
-        Assert.Same(GameManager.instance.tackManager.randomlevels[1], GameManager.instance.tackManager.CurrentLevel);
+        Assert.Equal(20, PlayerData.randMissionHigeLevel);
+        Assert.Same(GameManager.instance.tackManager.randomlevels[19], GameManager.instance.tackManager.CurrentLevel);
+        Assert.Equal(10, GameManager.instance.carList.Count);
         Win();
         Do("click Restart", "wait 0.1");
         Assert.Equal(arena, Scene);
@@ -284,6 +297,28 @@ public class MatchTests : Play
         Do("click Pause", "click KillAllBots", "wait 2");
         Assert.All(Cars.Skip(1), car => Assert.False(car.alive));
         Assert.True(GameManager.instance.winMenu.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void KillAllBotsPressedAtOnceInAKittedCompetitionWins()
+    {
+        CloseDialogs();
+        PlayerData.levelPackInformation.levelPackInfo[0].currentHighestLevel = 3;
+        Do("click Career", "click Arena0", "click Competition 4", "click Start Derby", "click Pause", "click KillAllBots", "wait 2");
+        Assert.True(GameManager.instance.winMenu.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ACountRaisedInALostCareerMatchSurvivesTheRestart()
+    {
+        Career();
+        Bomb bomb = Object.FindObjectOfType<Bomb>();
+        if (bomb.transform.parent != Cars[0].transform)
+            Do($"ram {Array.FindIndex(Cars, car => bomb.transform.parent == car.transform)} 0 20 front");
+        Do("ram 0 1 20 front");
+        Cars[0].TakeDamage(5000, DitalsHolder.Storona.Front);
+        Do("wait 2", "click Restart", "wait 0.1");
+        Assert.Equal(1, PlayerData.achievementsDataConteiner.achievementsData[(int)AchiveEnum.giveBomb].count);
     }
 
     [Fact]

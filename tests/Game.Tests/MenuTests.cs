@@ -44,12 +44,11 @@ public class MenuTests : Play
         Assert.Equal(4, PlayerData.levelPackInformation.levelPackInfo[1].currentHighestLevel);
 
         PlayerData.instance.ClearData();
-        PlayerData.instance.LoadData();
+        Restart();
+        Assert.Contains("Story: What do we have here?", Screen());
         Assert.Equal(3000, PlayerData.Gold);
         Assert.False(PlayerData.carInformation.GetCarOfType(CarType.derby2, CarClass.derbu).Bougth);
         Assert.Equal(0, PlayerData.carInformation.GetCarOfType(CarType.derby1, CarClass.derbu).EngineUpgrade);
-        Restart();
-        Assert.Contains("Story: What do we have here?", Screen());
     }
 
     [Fact]
@@ -132,6 +131,8 @@ public class MenuTests : Play
         Assert.Equal("Gold: 4100", Line("Gold"));
         Do("click Earn");
         Assert.Equal(5200, PlayerData.Gold);
+        Do("click Back", "click Garage");
+        Assert.Contains("sound: TapSound", Do("click Earn"));
     }
 
     [Fact]
@@ -154,19 +155,46 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void AchievementsScreenShowsEachEntrysState()
+    public void AchievementsCountTheSaveAndTheMatchesAndPayAReadyReward()
     {
         CloseDialogs();
-        List<AchievementsData> entries = PlayerData.achievementsDataConteiner.achievementsData;
-        entries[1].itsGot = true;
-        entries[2].itsGot = entries[2].gotReward = true;
-        entries[8].count = 12;
-        string screen = Do("click Achievements", "screen");
+        PlayerData.Gold = 20000;
+        Do("click Garage", "click ClassRight", "click Buy", "click Close", "click BodyKits", "click Kit0", "click BodyKits", "click Back");
+        Do("click Class1", "click Career", "click Arena0", "click Competition 1", "click Start Derby", "wait 0.1", "click Close");
+        Win();
+        Do("click Menu", "wait 0.1", "click Close", "click Achievements");
+        string screen = Screen();
         Assert.Equal(10, screen.Split('\n').Count(l => l.StartsWith("Achievement")));
-        Assert.Contains("Achievement0: Buy a truck of each class: 1/3", screen);
+        Assert.Contains("Achievement0: Buy a truck of each class: 2/3", screen);
         Assert.Contains("Achievement1: Buy a body kit: reward ready, 500", screen);
-        Assert.Contains("Achievement2: Own every Derby Truck: reward taken", screen);
-        Assert.Contains("Achievement8: Wreck 99 enemies: 12/99", screen);
+        Assert.Contains("Achievement5: Win 10 matches in a Monster Truck: 1/10", screen);
+        Assert.Contains("Achievement8: Wreck 99 enemies: 9/99", screen);
+        int gold = PlayerData.Gold;
+        Do("click Achievement1");
+        Assert.Equal(gold + 500, PlayerPrefs.GetInt("GoldCurrent"));
+        Assert.Equal("Achievement1: Buy a body kit: reward taken", Line("Achievement1"));
+        Restart();
+        Do("click Close", "click Achievements");
+        Assert.Equal("Achievement1: Buy a body kit: reward taken", Line("Achievement1"));
+    }
+
+    [Fact]
+    public void AnEntryBelowItsGoalStaysToDoAndAReadyRewardIsPaidOnce()
+    {
+        CloseDialogs();
+        PlayerData.carInformation.GetCarOfType(CarType.truck1, CarClass.tracks).Bougth = true;
+        CarInfo derby1 = PlayerData.carInformation.currentCar;
+        derby1.HPUpgrade = 20;
+        derby1.DMGUpgrade = derby1.SteerUpgrade = 10;
+        Do("click Achievements");
+        Assert.Equal("Achievement2: Own every Derby Truck: 1/2", Line("Achievement2"));
+        Assert.Equal("Achievement7: Upgrade every stat to 10: 3/5", Line("Achievement7"));
+        Do("click Achievement2");
+        Assert.Equal("Achievement2: Own every Derby Truck: 1/2", Line("Achievement2"));
+        Assert.Equal(3000, PlayerData.Gold);
+        Assert.Equal("Achievement3: Upgrade a stat to 20: reward ready, 2000", Line("Achievement3"));
+        Do("click Achievement3", "click Achievement3", "click Refresh", "click Achievement3");
+        Assert.Equal(5000, PlayerData.Gold);
     }
 
     [Fact]

@@ -36,8 +36,8 @@ namespace Assets.Scripts.Game.Mode
         [ContextMenu("SetBomb")]
         public void SetBomb()
         {
-            // With one car left there is nobody to pass to.
-            if (_livePlayersList.Count == 1) return;
+            // With one car left, or none once the player is out, there is nobody to pass to.
+            if (_livePlayersList.Count <= 1) return;
             if (CurrentBomb == null)
             {
                 CurrentBomb = Instantiate(_bombPrf);
