@@ -128,7 +128,6 @@ namespace Example
             }).ToArray();
             (upgrades.DMG, upgrades.engene, upgrades.HP, upgrades.protect, upgrades.sterlings) = (rows[0], rows[1], rows[2], rows[3], rows[4]);
             Button kits = Press(garage.transform, "BodyKits", garageManager.SetBodyKitMenu);
-            garageManager.bodyKitButton = kits.gameObject;
             garageManager.bodyKitButtonText = Label(kits.transform, "BodyKitsText", "Body kits");
             GameObject kitMenu = garageManager.bodyKitCanvas = Ui("BodyKitMenu", garage.transform, false);
             string[] slots = { "Front", "Sills", "Rear" };
@@ -172,7 +171,6 @@ namespace Example
                 button.onClick.AddListener(row.TakeReward);
                 return row;
             }).ToArray();
-            Press(achievements.transform, "Refresh", achievementsManager.RefreshAchivments);
             Back(achievements, main);
         }
 

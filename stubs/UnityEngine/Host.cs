@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float Step = 0.02f;
+        internal const float Step = 0.02f;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
@@ -420,7 +420,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static float realtimeSinceStartup { get; set; }
+        internal static int frameCount { get; set; }
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => Host.Clone(original, null, default);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Host.Clone(original, position, rotation);
@@ -116,7 +115,7 @@ namespace UnityEngine
         [SerializeField] bool _enabled = true;
 
         public bool enabled { get => _enabled; set => _enabled = value; }
-        public bool isActiveAndEnabled => _enabled && owner.activeInHierarchy;
+        internal bool isActiveAndEnabled => _enabled && owner.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -145,10 +144,10 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(child => child.name == n);
@@ -197,9 +196,7 @@ namespace UnityEngine
         internal float until;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
@@ -211,7 +208,7 @@ namespace UnityEngine
         public WaitForSecondsRealtime(float time) => seconds = time;
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
+    public sealed class WaitForFixedUpdate { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }

@@ -112,7 +112,7 @@ namespace UnityEngine
         /// <summary>A release build.</summary>
         public static bool isDebugBuild => false;
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+        internal static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
 
     public static class Screen

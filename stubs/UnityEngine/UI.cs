@@ -13,7 +13,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
+        internal float mass = 1;
 
         /// <summary>Changes the velocity by force / mass over one step.</summary>
         public void AddForce(Vector3 force) => velocity += force / mass * Host.Step;
@@ -31,8 +31,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 }
 
@@ -68,7 +67,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = Color.white;
+        public Color color;
     }
 
     public class Text : Graphic

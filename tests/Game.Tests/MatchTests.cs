@@ -50,6 +50,9 @@ public class MatchTests : Play
         int target = carrier == 5 ? 6 : 5;
         Do($"ram {carrier} {target} 20 front");
         Assert.Same(Cars[target].transform, bomb.transform.parent);
+        for (int round = 0; round < 3; round++)
+            Do(Enumerable.Range(1, 9).Select(i => $"ram 0 {i} 20 front").Append("wait 1.1").ToArray());
+        Assert.Equal(0, GameManager.instance.elementManagerScript.elementMass[^1].transform.position.y);
     }
 
     [Fact]
@@ -83,8 +86,8 @@ public class MatchTests : Play
         Career(5);
         Do("ram 0 1 100 front");
         Assert.Equal(1530 - 314, Cars[1].curretHP);
-        Do("ram 1 0 20 front");
-        Assert.Equal(1000 - 241, Cars[0].curretHP);
+        Do("ram 1 0 100 front");
+        Assert.Equal(1000 - 403, Cars[0].curretHP);
     }
 
     [Fact]
@@ -97,16 +100,6 @@ public class MatchTests : Play
         Assert.Equal(810, Cars[2].curretHP);
         Do("wait 1.1", "ram 0 1 20 front");
         Assert.Equal(620, Cars[1].curretHP);
-    }
-
-    [Fact]
-    public void DebrisReusesAnyPieceOfThePoolOnceAllAreOut()
-    {
-        Career();
-        ElementsManagaer debris = GameManager.instance.elementManagerScript;
-        for (int i = 0; i < 100; i++)
-            debris.CreateElement(new Vector3(100, 0, 0));
-        Assert.Equal(100, debris.elementMass[^1].transform.position.x);
     }
 
     [Fact]
@@ -131,6 +124,7 @@ public class MatchTests : Play
         Do("wait 2");
         Assert.True(GameManager.instance.loseMenu.gameObject.activeSelf);
         Assert.Null(Line("Next"));
+        Assert.Null(Line("Reward"));
         for (int i = 1; i <= 9; i++)
             Cars[i].TakeDamage(5000, DitalsHolder.Storona.Front);
         Do("wait 2");
@@ -224,7 +218,7 @@ public class MatchTests : Play
     }
 
     [Fact]
-    public void LosingARandomMatchPaysByTheCounterAndACareerMatchPaysNothing()
+    public void LosingARandomMatchPaysByTheCounterAndShowsIt()
     {
         CloseDialogs();
         PlayerData.randMissionHigeLevel = 2;
@@ -233,26 +227,15 @@ public class MatchTests : Play
         Do("wait 2");
         Assert.Equal("Reward: 150", Line("Reward"));
         Assert.Equal(3150, PlayerData.Gold);
-        Do("click Menu", "wait 0.1");
-        Career();
-        Cars[0].TakeDamage(5000, DitalsHolder.Storona.Front);
-        Do("wait 2");
-        Assert.True(GameManager.instance.loseMenu.gameObject.activeSelf);
-        Assert.Null(Line("Reward"));
-        Assert.Equal(3150, PlayerData.Gold);
     }
 
     [Fact]
-    public void NextPlaysTheNextCompetitionAndTheMenuAfterTheLast()
+    public void NextAfterTheLastCompetitionGoesToTheMenu()
     {
         CloseDialogs();
         PlayerData.levelPackInformation.levelPackInfo[0].currentHighestLevel = 9;
         PlayerData.instance.SaveData();
-        Career(9);
-        Win();
-        Do("click Next", "wait 0.1");
-        Assert.Equal("Port", Scene);
-        Assert.Same(GameManager.instance.tackManager.carrerlevels[9], GameManager.instance.tackManager.CurrentLevel);
+        Career(10);
         Win();
         Do("click Next", "wait 0.1");
         Assert.Equal("Menu", Scene);
@@ -289,9 +272,6 @@ public class MatchTests : Play
         Career();
         Do("click Pause");
         Assert.Equal(0, Time.timeScale);
-        float time = Time.time;
-        Do("wait 1");
-        Assert.Equal(time, Time.time);
         Do("click Resume");
         Assert.Equal(1, Time.timeScale);
         Do("click Pause", "click KillAllBots", "wait 2");

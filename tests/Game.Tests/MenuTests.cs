@@ -193,7 +193,7 @@ public class MenuTests : Play
         Assert.Equal("Achievement2: Own every Derby Truck: 1/2", Line("Achievement2"));
         Assert.Equal(3000, PlayerData.Gold);
         Assert.Equal("Achievement3: Upgrade a stat to 20: reward ready, 2000", Line("Achievement3"));
-        Do("click Achievement3", "click Achievement3", "click Refresh", "click Achievement3");
+        Do("click Achievement3", "click Achievement3", "click Back", "click Achievements", "click Achievement3");
         Assert.Equal(5000, PlayerData.Gold);
     }
 
