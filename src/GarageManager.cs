@@ -52,7 +52,9 @@ public class GarageManager : MonoBehaviour {
     public GameObject bodyKitCanvas;
     bool OnBodyKits;
 
-    // Gold can change while the garage is open, such as by Earn, so the buy button follows it.
+    /// <summary>
+    /// Gold can change while the garage is open, such as by Earn, so the buy button follows it.
+    /// </summary>
     void OnEnable()
     {
         PlayerData.OnGoldChanged += OnGoldChanged;
