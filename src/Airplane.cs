@@ -85,7 +85,7 @@ public class Airplane : MonoBehaviour
         {
             var boom = Instantiate(_boom, other.gameObject.transform.position, Quaternion.identity);
             boom.Play();
-            Destroy(boom, 2f);
+            Destroy(boom.gameObject, 2f);
         }
 
         player.KillCar();

@@ -34,9 +34,17 @@ public class EarnButton : MonoBehaviour {
         earnButton.onClick.RemoveListener(EarnButtonHandler);
     }
 
+    void OnDestroy()
+    {
+        // The event is static, so a pending ad must not pay into this destroyed button.
+        MIBEVO_Show.IncentivizedComplited -= GiveReward;
+    }
+
     public void EarnButtonHandler()
     {
-        // Subscribed for each press; GiveReward removes itself after paying.
+        // Subscribed once, even when an earlier ad was skipped; GiveReward removes itself after
+        // paying.
+        MIBEVO_Show.IncentivizedComplited -= GiveReward;
         MIBEVO_Show.IncentivizedComplited += GiveReward;
         
         MIBEVO_Show.Instance.ShowIncentivized();

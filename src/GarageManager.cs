@@ -220,7 +220,7 @@ public class GarageManager : MonoBehaviour {
 
     /// <summary>
     /// Checks the price again because this can be called apart from OnBuyButton. Gold is taken and
-    /// saved before the dialogs run.
+    /// saved together with the story flags once the dialogs are made.
     /// </summary>
     void BuyCar()
     {
@@ -228,7 +228,6 @@ public class GarageManager : MonoBehaviour {
         {
             PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bougth = true;
             PlayerData.Gold -= currentCarInfo.Priсe;
-            PlayerData.instance.SaveData();
             UpdateGoldText();
             MenuManager.instance.audioManagerMenu.buyCarSound.Play();
 
@@ -245,6 +244,7 @@ public class GarageManager : MonoBehaviour {
                 storyManager.CreateStory("Do you want to crash this ? Because we do.", false);
                 PlayerData.storySave.buyTrack = true;
             }
+            PlayerData.instance.SaveData();
         }
         else
         {

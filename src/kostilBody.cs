@@ -17,6 +17,12 @@ public class kostilBody : MonoBehaviour
         StartCoroutine(updte());
         
     }
+
+    // A disabled script keeps its coroutines, so enabling it again would start a second loop.
+    private void OnDisable()
+    {
+        StopAllCoroutines();
+    }
    
     IEnumerator updte()
     {

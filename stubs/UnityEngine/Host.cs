@@ -185,12 +185,14 @@ namespace UnityEngine
         /// <summary>OnDisable, and the script's coroutines stop.</summary>
         internal static void Sleep(MonoBehaviour b)
         {
-            routines.RemoveAll(r => r.owner == (object)b);
+            StopCoroutines(b);
             if (!b.enabledCalled)
                 return;
             b.enabledCalled = false;
             Call(b, "OnDisable");
         }
+
+        internal static void StopCoroutines(MonoBehaviour b) => routines.RemoveAll(r => r.owner == (object)b);
 
         internal static void Destroy(Object target, float delay)
         {

@@ -123,6 +123,7 @@ namespace UnityEngine
         internal bool awoken, enabledCalled, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
     }
 
     public class ScriptableObject : Object
