@@ -18,7 +18,9 @@ public class kostilBody : MonoBehaviour
         
     }
 
-    // A disabled script keeps its coroutines, so enabling it again would start a second loop.
+    /// <summary>
+    /// A disabled script keeps its coroutines, so enabling it again would start a second loop.
+    /// </summary>
     private void OnDisable()
     {
         StopAllCoroutines();
