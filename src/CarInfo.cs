@@ -189,7 +189,7 @@ public class CarInfo
     [SerializeField] private int protectUpgrade;
     [SerializeField] private int dmgUpgrade;
 
-    public int Priсe { get => priсe; set => priсe = value; }
+    public int Price { get => priсe; set => priсe = value; }
     public bool Bougth { get => bought; set => bought = value; }
     public int EngineUpgrade { get => engineUpgrade; set => engineUpgrade = value; }
     public int SteerUpgrade { get => steerUpgrade; set => steerUpgrade = value; }

@@ -166,11 +166,11 @@ public class GarageManager : MonoBehaviour {
         else
         {
              BuyButton.SetActive(true);
-             BuyButtonText.text = currentCarInfo.Priсe.ToString();
+             BuyButtonText.text = currentCarInfo.Price.ToString();
              coinImage.SetActive(true);
              DownText.text = "Buy this car";
             // The price button is active but greyed out when the player cannot afford the car.
-            if (currentCarInfo.Priсe <= PlayerData.Gold)
+            if (currentCarInfo.Price <= PlayerData.Gold)
              {
                  BuyButtonButton.interactable = true;
              }
@@ -207,7 +207,7 @@ public class GarageManager : MonoBehaviour {
         }
         else
         {
-            if (currentCarInfo.Priсe <= PlayerData.Gold)
+            if (currentCarInfo.Price <= PlayerData.Gold)
             {
                 BuyCar();
             }
@@ -224,10 +224,10 @@ public class GarageManager : MonoBehaviour {
     /// </summary>
     void BuyCar()
     {
-        if (currentCarInfo.Priсe <= PlayerData.Gold)
+        if (currentCarInfo.Price <= PlayerData.Gold)
         {
             PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bougth = true;
-            PlayerData.Gold -= currentCarInfo.Priсe;
+            PlayerData.Gold -= currentCarInfo.Price;
             UpdateGoldText();
             MenuManager.instance.audioManagerMenu.buyCarSound.Play();
 
