@@ -40,7 +40,7 @@ public class AchievementsManager : ScriptableObject
             {
                 case AchiveEnum.buyPoOneCar:
                     {
-                        d.count = PlayerData.carInformation.carInfoPack.Count(p => p.carInfo.Any(c => c.Bougth));
+                        d.count = PlayerData.carInformation.carInfoPack.Count(p => p.carInfo.Any(c => c.Bought));
                         break;
                     }
                 case AchiveEnum.buyBodyKits:
@@ -50,7 +50,7 @@ public class AchievementsManager : ScriptableObject
                     }
                 case AchiveEnum.allTrechCar:
                     {
-                        d.count = PlayerData.carInformation.GetCarPack(CarClass.tracks).carInfo.Count(c => c.Bougth);
+                        d.count = PlayerData.carInformation.GetCarPack(CarClass.tracks).carInfo.Count(c => c.Bought);
                         break;
                     }
                 case AchiveEnum.oneUpto20:

@@ -84,7 +84,7 @@ public class CarInformation : ScriptableObject
             {
                 for (int i = 0; i < carClass.carInfo.Count; i++)
                 {
-                    if (carClass.carInfo[i].Bougth && !isCarSelected && Random.RandomRange(0, 100) > 80)
+                    if (carClass.carInfo[i].Bought && !isCarSelected && Random.RandomRange(0, 100) > 80)
                     {
                         isCarSelected = true;
                         carClass.carInfo[i].current = true;
@@ -111,7 +111,7 @@ public class CarPackInfo
     {
         for (int i = 0; i < carInfo.Count; i++)
         {
-            carInfo[i].Bougth = false;
+            carInfo[i].Bought = false;
             carInfo[i].current = false;
 
             carInfo[i].EngineUpgrade = 0;
@@ -129,7 +129,7 @@ public class CarPackInfo
 
             if (carClass == CarClass.derbu)
             {
-                carInfo[i].Bougth = true;
+                carInfo[i].Bought = true;
             }
         }
         carInfo[0].current = true;
@@ -190,7 +190,7 @@ public class CarInfo
     [SerializeField] private int dmgUpgrade;
 
     public int Price { get => priсe; set => priсe = value; }
-    public bool Bougth { get => bought; set => bought = value; }
+    public bool Bought { get => bought; set => bought = value; }
     public int EngineUpgrade { get => engineUpgrade; set => engineUpgrade = value; }
     public int SteerUpgrade { get => steerUpgrade; set => steerUpgrade = value; }
     public int DMGUpgrade { get => dmgUpgrade; set => dmgUpgrade = value; }

@@ -145,7 +145,7 @@ public class GarageManager : MonoBehaviour {
 
     void RefrechBuyButton()
     {
-        if (currentCarInfo.Bougth)
+        if (currentCarInfo.Bought)
         {
             // An owned car can start the match only in mission mode and only for the class picked
             // in the menu; otherwise the button is hidden.
@@ -184,7 +184,7 @@ public class GarageManager : MonoBehaviour {
 
     public void OnBuyButton()
     {
-        if (currentCarInfo.Bougth)
+        if (currentCarInfo.Bought)
         {
             Debug.Log(222);
             if(startMission && currntCarClass == MenuManager.instance.curretCarClassSelekt)
@@ -226,7 +226,7 @@ public class GarageManager : MonoBehaviour {
     {
         if (currentCarInfo.Price <= PlayerData.Gold)
         {
-            PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bougth = true;
+            PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bought = true;
             PlayerData.Gold -= currentCarInfo.Price;
             UpdateGoldText();
             MenuManager.instance.audioManagerMenu.buyCarSound.Play();

@@ -37,7 +37,7 @@ public class UpgradeManager : MonoBehaviour
     {
         curretCar = garageManager.curretCarInt;
         curretCarClass = garageManager.currntCarClass;
-        if(onUpgradeMeny && garageManager.currentCarInfo.Bougth)
+        if(onUpgradeMeny && garageManager.currentCarInfo.Bought)
         {
             // A stat caps at 20 upgrades. At the cap its button is hidden and its "+N" hint is
             // cleared. The price grows linearly with the level, so level 0 costs 150, level 5

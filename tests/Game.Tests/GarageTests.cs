@@ -48,7 +48,7 @@ public class GarageTests : Play
         Assert.DoesNotContain("Story:", Screen());
         Do("click ClassRight", "click Buy");
         Assert.Contains("Story: Do you want to crash this ?", Screen());
-        Assert.True(PlayerData.carInformation.GetCarOfType(CarType.truck1, CarClass.tracks).Bougth);
+        Assert.True(PlayerData.carInformation.GetCarOfType(CarType.truck1, CarClass.tracks).Bought);
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class MenuTests : Play
         Do("click Garage");
         Assert.Equal("Gold: 3000", Line("Gold"));
         IEnumerable<CarInfo> cars = PlayerData.carInformation.carInfoPack.SelectMany(p => p.carInfo);
-        Assert.Equal(new[] { "Derby 1" }, cars.Where(c => c.Bougth).Select(c => c.name));
+        Assert.Equal(new[] { "Derby 1" }, cars.Where(c => c.Bought).Select(c => c.name));
         Assert.Equal("Derby 1", PlayerData.carInformation.currentCar.name);
         Assert.False(PlayerData.storySave.port || PlayerData.storySave.deck || PlayerData.storySave.buyMonsterTrack || PlayerData.storySave.buyTrack);
     }
@@ -39,7 +39,7 @@ public class MenuTests : Play
         Assert.DoesNotContain("What do we have here?", Screen());
         Assert.Equal(3000 + 1100 - 2000 - 150, PlayerData.Gold);
         CarInfo derby2 = PlayerData.carInformation.GetCarOfType(CarType.derby2, CarClass.derbu);
-        Assert.True(derby2.Bougth);
+        Assert.True(derby2.Bought);
         Assert.Equal(1, derby2.EngineUpgrade);
         Assert.Equal(4, PlayerData.levelPackInformation.levelPackInfo[1].currentHighestLevel);
 
@@ -47,7 +47,7 @@ public class MenuTests : Play
         Restart();
         Assert.Contains("Story: What do we have here?", Screen());
         Assert.Equal(3000, PlayerData.Gold);
-        Assert.False(PlayerData.carInformation.GetCarOfType(CarType.derby2, CarClass.derbu).Bougth);
+        Assert.False(PlayerData.carInformation.GetCarOfType(CarType.derby2, CarClass.derbu).Bought);
         Assert.Equal(0, PlayerData.carInformation.GetCarOfType(CarType.derby1, CarClass.derbu).EngineUpgrade);
     }
 
@@ -182,7 +182,7 @@ public class MenuTests : Play
     public void AnEntryBelowItsGoalStaysToDoAndAReadyRewardIsPaidOnce()
     {
         CloseDialogs();
-        PlayerData.carInformation.GetCarOfType(CarType.truck1, CarClass.tracks).Bougth = true;
+        PlayerData.carInformation.GetCarOfType(CarType.truck1, CarClass.tracks).Bought = true;
         CarInfo derby1 = PlayerData.carInformation.currentCar;
         derby1.HPUpgrade = 20;
         derby1.DMGUpgrade = derby1.SteerUpgrade = 10;
