@@ -22,17 +22,17 @@ public class AchievementsManager : ScriptableObject
         for (int i = 0; i < PlayerData.achievementsDataConteiner.achievementsData.Count; i++ )
         {
           AchievementsData  d = PlayerData.achievementsDataConteiner.achievementsData[i];
-            AhiveInMenu A = AhiveInMenu[i];
+            AhiveInMenu row = AhiveInMenu[i];
             // A claimed reward takes priority over merely earned, so each entry gets one state
             // only.
             if (d.gotReward)
             {
-                A.SetGotRew(d);
+                row.SetGotRew(d);
                 continue;
             }
             if (d.itsGot)
             {
-                A.SetGot(d);
+                row.SetGot(d);
                 continue;
             }
 
@@ -89,11 +89,11 @@ public class AchievementsManager : ScriptableObject
             if (d.count >= d.toDo)
             {
                 d.itsGot = true;
-                A.SetGot(d);
+                row.SetGot(d);
             }
             else
             {
-                A.SetToDO(d);
+                row.SetToDO(d);
             }
         }
         

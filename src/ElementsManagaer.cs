@@ -14,18 +14,18 @@ public class ElementsManagaer : MonoBehaviour
     /// </summary>
     public void CreateElement(Vector3 positionCollision)
     {
-        bool falseCollides = false;
-        for (int leav = 0; leav < elementMass.Length; leav++)
+        bool placed = false;
+        for (int i = 0; i < elementMass.Length; i++)
         {
-            if (!falseCollides && !elementMass[leav].activeInHierarchy)
+            if (!placed && !elementMass[i].activeInHierarchy)
             {
-                falseCollides = true;
-                elementMass[leav].transform.position = positionCollision + Random.insideUnitSphere * 1f + Vector3.up;
-                elementMass[leav].SetActive(true);
-                elementsRB[leav].AddForce(Vector3.up * speed + Random.insideUnitSphere * 200);
+                placed = true;
+                elementMass[i].transform.position = positionCollision + Random.insideUnitSphere * 1f + Vector3.up;
+                elementMass[i].SetActive(true);
+                elementsRB[i].AddForce(Vector3.up * speed + Random.insideUnitSphere * 200);
             }
         }
-        if (!falseCollides)
+        if (!placed)
         {
             // The int overload of Random.Range excludes its maximum, so any pool element can be
             // picked here.

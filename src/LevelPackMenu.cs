@@ -61,8 +61,8 @@ public class LevelPackMenu : MonoBehaviour {
 
         CreateLevel(packId);
 
-        int a = PlayerData.levelPackInformation.levelPackInfo[packId].currentHighestLevel;
-        Debug.Log(a);
+        int currentHighestLevel = PlayerData.levelPackInformation.levelPackInfo[packId].currentHighestLevel;
+        Debug.Log(currentHighestLevel);
 
         // Every button starts locked; the next loop opens those that have been reached.
         for (int j = 0; j <=  levelButtons.Count - 1; j ++)
@@ -75,9 +75,9 @@ public class LevelPackMenu : MonoBehaviour {
         }
         
 
-        Debug.Log(a);
+        Debug.Log(currentHighestLevel);
         // Competitions 0 up to currentHighestLevel are open, capped at the button count.
-        for (int i = 0; i <= a && i < levelButtons.Count; i++)
+        for (int i = 0; i <= currentHighestLevel && i < levelButtons.Count; i++)
         {
             levelButtons[i].transform.Find("Mask").Find("Lock").GetComponent<Image>().enabled = false;
             levelButtons[i].transform.Find("Mask").Find("ImageCar").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);

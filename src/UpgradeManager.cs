@@ -243,27 +243,27 @@ public class UpgradeManager : MonoBehaviour
     public void BodyKitsUpgrades() 
     {
         garageManager.UpdateGoldText();
-        int temp = 0;
+        int ownedTier = 0;
         switch (curretBodyKits)
         {
             case 0:
                 downImage[0].sprite = frontBampers[0];
                 downImage[1].sprite = frontBampers[1];
                 downImage[2].sprite = frontBampers[2];
-                temp = garageManager.currentCarInfo.bodyKits.front;
+                ownedTier = garageManager.currentCarInfo.bodyKits.front;
                 // The stored value is the highest tier owned, from 0 to 3. A card shows "Bought"
                 // once the owned tier reaches its index + 1, so owning tier 2 marks cards 0 and 1.
-                if (temp < 1)
+                if (ownedTier < 1)
                     downTexts[0].text = 7500.ToString();
                 else
                     downTexts[0].text = "Bought";
 
-                if (temp < 2)
+                if (ownedTier < 2)
                     downTexts[1].text = 15500.ToString();
                 else
                     downTexts[1].text = "Bought";
 
-                if (temp < 3)
+                if (ownedTier < 3)
                     downTexts[2].text = 23500.ToString();
                 else
                     downTexts[2].text = "Bought";
@@ -272,18 +272,18 @@ public class UpgradeManager : MonoBehaviour
                 downImage[0].sprite = porogi[0];
                 downImage[1].sprite = porogi[1];
                 downImage[2].sprite = porogi[2];
-                temp = garageManager.currentCarInfo.bodyKits.porogi;
-                if (temp < 1)
+                ownedTier = garageManager.currentCarInfo.bodyKits.porogi;
+                if (ownedTier < 1)
                     downTexts[0].text = 13500.ToString();
                 else
                     downTexts[0].text = "Bought";
 
-                if (temp < 2)
+                if (ownedTier < 2)
                     downTexts[1].text = 27500.ToString();
                 else
                     downTexts[1].text = "Bought";
 
-                if (temp < 3)
+                if (ownedTier < 3)
                     downTexts[2].text = 33500.ToString();
                 else
                     downTexts[2].text = "Bought";
@@ -293,18 +293,18 @@ public class UpgradeManager : MonoBehaviour
                 downImage[0].sprite = rearBampers[0];
                 downImage[1].sprite = rearBampers[1];
                 downImage[2].sprite = rearBampers[2];
-                temp = garageManager.currentCarInfo.bodyKits.button;
-                if (temp < 1)
+                ownedTier = garageManager.currentCarInfo.bodyKits.button;
+                if (ownedTier < 1)
                     downTexts[0].text = 9200.ToString();
                 else
                     downTexts[0].text = "Bought";
 
-                if (temp < 2)
+                if (ownedTier < 2)
                     downTexts[1].text = 17800.ToString();
                 else
                     downTexts[1].text = "Bought";
 
-                if (temp < 3)
+                if (ownedTier < 3)
                     downTexts[2].text = 28000.ToString();
                 else
                     downTexts[2].text = "Bought";
@@ -343,15 +343,15 @@ public class UpgradeManager : MonoBehaviour
         Debug.Log(curretBodyKits);
         Debug.Log(id);
 
-        int temp = 0;
+        int ownedTier = 0;
         switch (curretBodyKits)
         {
             case 0:
-                temp = garageManager.currentCarInfo.bodyKits.front;
+                ownedTier = garageManager.currentCarInfo.bodyKits.front;
                 switch (id)
                 {
                     case 0:
-                        if (temp < 1 && PlayerData.Gold >= 7500) 
+                        if (ownedTier < 1 && PlayerData.Gold >= 7500) 
                         {
                             PlayerData.Gold -= 7500;
                             garageManager.currentCarInfo.bodyKits.front = 1;
@@ -360,7 +360,7 @@ public class UpgradeManager : MonoBehaviour
                         }
                         break;
                     case 1:
-                        if (temp < 2 && PlayerData.Gold >= 15500)
+                        if (ownedTier < 2 && PlayerData.Gold >= 15500)
                         {
                             PlayerData.Gold -= 15500;
                             garageManager.currentCarInfo.bodyKits.front = 2;
@@ -369,7 +369,7 @@ public class UpgradeManager : MonoBehaviour
                         }
                         break;
                     case 2:
-                        if (temp < 3 && PlayerData.Gold >= 23500)
+                        if (ownedTier < 3 && PlayerData.Gold >= 23500)
                         {
                             PlayerData.Gold -= 23500;
                             garageManager.currentCarInfo.bodyKits.front = 3;
@@ -380,11 +380,11 @@ public class UpgradeManager : MonoBehaviour
                 }
                 break;
             case 1:
-                 temp = garageManager.currentCarInfo.bodyKits.porogi;
+                 ownedTier = garageManager.currentCarInfo.bodyKits.porogi;
                 switch (id)
                 {
                     case 0:
-                        if (temp < 1 && PlayerData.Gold >= 13500)
+                        if (ownedTier < 1 && PlayerData.Gold >= 13500)
                         {
                             PlayerData.Gold -= 13500;
                             garageManager.currentCarInfo.bodyKits.porogi = 1;
@@ -393,7 +393,7 @@ public class UpgradeManager : MonoBehaviour
                         }
                         break;
                     case 1:
-                        if (temp < 2 && PlayerData.Gold >= 27500)
+                        if (ownedTier < 2 && PlayerData.Gold >= 27500)
                         {
                             PlayerData.Gold -= 27500;
                             garageManager.currentCarInfo.bodyKits.porogi = 2;
@@ -402,7 +402,7 @@ public class UpgradeManager : MonoBehaviour
                         }
                         break;
                     case 2:
-                        if (temp < 3 && PlayerData.Gold >= 33500)
+                        if (ownedTier < 3 && PlayerData.Gold >= 33500)
                         {
                             PlayerData.Gold -= 33500;
                             garageManager.currentCarInfo.bodyKits.porogi = 3;
@@ -414,12 +414,12 @@ public class UpgradeManager : MonoBehaviour
 
                 break;
             case 2:
-                temp = garageManager.currentCarInfo.bodyKits.button;
-                Debug.Log(temp);
+                ownedTier = garageManager.currentCarInfo.bodyKits.button;
+                Debug.Log(ownedTier);
                 switch (id)
                 {
                     case 0:
-                        if (temp < 1 && PlayerData.Gold >= 9200)
+                        if (ownedTier < 1 && PlayerData.Gold >= 9200)
                         {
                             PlayerData.Gold -= 9200;
                             garageManager.currentCarInfo.bodyKits.button = 1;
@@ -428,7 +428,7 @@ public class UpgradeManager : MonoBehaviour
                         }
                         break;
                     case 1:
-                        if (temp < 2 && PlayerData.Gold >= 17800)
+                        if (ownedTier < 2 && PlayerData.Gold >= 17800)
                         {
                             PlayerData.Gold -= 17800;
                             garageManager.currentCarInfo.bodyKits.button = 2;
@@ -437,7 +437,7 @@ public class UpgradeManager : MonoBehaviour
                         }
                         break;
                     case 2:
-                        if (temp < 3 && PlayerData.Gold >= 28000)
+                        if (ownedTier < 3 && PlayerData.Gold >= 28000)
                         {
                             PlayerData.Gold -= 28000;
                             garageManager.currentCarInfo.bodyKits.button = 3;

@@ -14,7 +14,7 @@ public class kostilBody : MonoBehaviour
     public float downChange = 0.9f;
     private void OnEnable()
     {
-        StartCoroutine(updte());
+        StartCoroutine(SmoothVelocity());
         
     }
 
@@ -26,7 +26,7 @@ public class kostilBody : MonoBehaviour
         StopAllCoroutines();
     }
    
-    IEnumerator updte()
+    IEnumerator SmoothVelocity()
     {
         while (true)
         {
@@ -34,13 +34,13 @@ public class kostilBody : MonoBehaviour
             curentVelosVector3 = SelfRigidbody.velocity;
             // Compares the velocity read after the step with the one stored at the end of the
             // last pass.
-            var distansDelta = Vector3.Distance(oldVelosVector3, curentVelosVector3);
+            var velocityChange = Vector3.Distance(oldVelosVector3, curentVelosVector3);
 
             // With the 0.5 limit: a change between 0.5 and 1 restores the old velocity times 0.9;
             // anything larger uses 0.81.
-            if (distansDelta > RangeLimitChange)
+            if (velocityChange > RangeLimitChange)
             {
-                if (distansDelta < RangeLimitChange * 2)
+                if (velocityChange < RangeLimitChange * 2)
                 {
                     SelfRigidbody.velocity = new Vector3(oldVelosVector3.x * downChange, oldVelosVector3.y * downChange, oldVelosVector3.z * downChange);
                 }

@@ -63,8 +63,8 @@ namespace Assets.Scripts.Game
             // Nine bots take spawn points 1 to 9, so at least ten spawn points are needed.
             for (int i = 0; i < 9; i++)
             {
-                var enemEbobo = enemyPrefab[UnityEngine.Random.RandomRange(0, enemyPrefab.Length)];
-                var enemyGO = Instantiate(enemEbobo, spawnPoints[i + 1].position, spawnPoints[i + 1].rotation);
+                var botPrefab = enemyPrefab[UnityEngine.Random.RandomRange(0, enemyPrefab.Length)];
+                var enemyGO = Instantiate(botPrefab, spawnPoints[i + 1].position, spawnPoints[i + 1].rotation);
                 CarInList enemyInList = new CarInList(enemyGO, enemyGO.GetComponent<CarHP>(), 1, true, PlayerData.carInformation.curCarClass, PlayerData.carInformation.currentCar.type);
                 GameManager.instance.carList.Add(enemyInList);
             }
