@@ -35,7 +35,6 @@ public class DitalsHolder : MonoBehaviour
     }
     public void SetUPElements(BodyKits bodyKits)
     {
-        elements = elements;
         elements[0] = bodyKits.front;
         // Left and right both take the sill level, so one kit level fills both side slots.
         elements[1] = bodyKits.porogi;

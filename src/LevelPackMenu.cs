@@ -21,7 +21,7 @@ public class LevelPackMenu : MonoBehaviour {
         // storing a 0-based mission index.
         for (int i = 0; i < PlayerData.levelPackInformation.levelPackInfo[packId].highestLevel; i++)
         {
-            GameObject level = Instantiate(levelButtonPrefab) as GameObject;
+            GameObject level = Instantiate(levelButtonPrefab);
             level.GetComponent<Transform>().SetParent(levelButtonParent);
             levelButtons.Add(level);
             level.transform.Find("Text").GetComponent<Text>().text = "Competition " + (i + 1).ToString();

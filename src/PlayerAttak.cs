@@ -41,7 +41,7 @@ public class PlayerAttak : MonoBehaviour
             Rigidbody hitRB = other.GetComponent<Rigidbody>();
 
             // Relative speed of the two cars.
-            var relativeSpeed = System.Math.Abs(Vector3.Distance(selfRB.velocity, hitRB.velocity));
+            var relativeSpeed = Vector3.Distance(selfRB.velocity, hitRB.velocity);
             // Near 2 when both face the same way and near 0 when they face each other, so over 1
             // means the hit lands on the rear.
             var backAngle = (transform.forward + other.transform.forward).magnitude;
@@ -89,12 +89,12 @@ public class PlayerAttak : MonoBehaviour
             // Damage only when relative speed and own speed both exceed 5.
             if (relativeSpeed > 5)
             {
-                if (System.Math.Abs(selfRB.velocity.magnitude) > 5)
+                if (selfRB.velocity.magnitude > 5)
                 {
                     CreateElements();
                     CreateElements();
                     CreateElements();
-                    float damage = System.Math.Abs(selfRB.velocity.magnitude) * maxDamage * gameManagerSkript.damageMulnipl;
+                    float damage = selfRB.velocity.magnitude * maxDamage * gameManagerSkript.damageMulnipl;
                     // Capped at a third of max damage; for example maxDamage 900 caps a hit at
                     // 300.
                     damage = Mathf.Clamp(damage, 0, maxDamage / 3f);

@@ -43,8 +43,7 @@ namespace Assets.Scripts.Game.Mode
             // Player death reports a loss; bot death refreshes the mode's list of live cars.
             if (!car.isBot)
             {
-                if (GameManager.instance.PlayerLoseAction != null)
-                    GameManager.instance.PlayerLoseAction?.Invoke();
+                GameManager.instance.PlayerLoseAction?.Invoke();
                 return;
             }
             UpdateCarList();
@@ -71,10 +70,9 @@ namespace Assets.Scripts.Game.Mode
         /// </summary>
         private static List<CarHP> GetCars()
         {
-            var unit = GameManager.instance.carList;
-            var listUnit = unit.Select(player => player.GO.GetComponent<CarHP>()).Where(playerCar => playerCar.alive).ToList();
+            var listUnit = GameManager.instance.carList.Select(player => player.GO.GetComponent<CarHP>()).Where(playerCar => playerCar.alive).ToList();
             
-            if (listUnit.Count == 1 && GameManager.instance.PlayerWinAction != null)
+            if (listUnit.Count == 1)
                 GameManager.instance.PlayerWinAction?.Invoke();
             
             return listUnit;
